@@ -21,7 +21,7 @@ namespace WindowsGame3
                 Dead = true;
 
             // Scale ranges from 2 to 3, since pulse returns 0..1.
-            scale = 2+Sprite.pulse(t);
+            scale = 2+Sprite.pulse(et);
         }
 
         public override void Draw(SpriteBatch spriteBatch)
