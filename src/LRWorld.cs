@@ -145,7 +145,10 @@ namespace WindowsGame3
             {
                 Sprite s = Stuff[i];
                 if (s.Dead)
+                {
                     Stuff.Remove(s);
+                    i--;
+                }
             }
         }
 

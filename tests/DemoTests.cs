@@ -156,6 +156,12 @@ namespace WindowsGame3.Tests
                 for (int i = 81; i <= 470; i++)
                     world.Update(25 + i * 0.0005);
                 Assert.Empty(world.Stuff);
+                // Two fly-bys side by side pass x=-100 on the same update; both go at once.
+                world.Stuff.Add(new FlyingBy(world.flybyTextures[0], 5));
+                world.Stuff.Add(new FlyingBy(world.flybyTextures[0], 5));
+                for (int i = 0; i < 281; i++)
+                    world.Update(25.3);
+                Assert.Empty(world.Stuff);
                 world.Update(25.6);
                 Assert.Equal(3, world.Stuff.Count);
             }
