@@ -26,7 +26,7 @@ namespace WindowsGame3
         /// <summary>
         /// Returns the most recently constructed Game1, or null before any has been constructed.
         /// </summary>
-        public static Game1 G { get { return g != null ? g : null; } }
+        public static Game1 G { get { return g; } }
 
         public int Width = 1280;
         public int Height = 720;
@@ -85,7 +85,7 @@ namespace WindowsGame3
         protected override void Update(GameTime gameTime)
         {
             // Seconds since start; this single clock drives the whole timeline.
-            t = gameTime.TotalGameTime.TotalSeconds + 0;
+            t = gameTime.TotalGameTime.TotalSeconds;
             if (GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed || exit || Keyboard.GetState().IsKeyDown(Keys.Escape))
                 Exit();
 
