@@ -17,18 +17,18 @@ namespace WindowsGame3
             pos = new Vector2(1300, Game1.Random.Next(0, 720));
         }
 
-        public override void Update(double t, double tt)
+        public override void Update(double elapsed, double t)
         {
-            // The first argument is seconds since the last frame, so this turns half a revolution
+            // elapsed is seconds since the last frame, so this turns half a revolution
             // per second.
-            rotate -= (float)(t * Math.PI);
+            rotate -= (float)(elapsed * Math.PI);
             // Speed is pixels per update and is not scaled by time.
             pos.X -= speed;
 
             if (pos.X < -100)
                 Dead = true;
 
-            scale = (float)(2 + Sprite.pulse(tt));
+            scale = (float)(2 + Sprite.pulse(t));
         }
 
         public override void Draw(SpriteBatch spriteBatch)

@@ -14,14 +14,14 @@ namespace WindowsGame3
             pos = new Vector2(Game1.Random.Next(0, 1280), Game1.Random.Next(0, 720));
         }
 
-        public override void Update(double t, double et)
+        public override void Update(double elapsed, double t)
         {
             Life -= 0.1f;
             if (Life < 0)
                 Dead = true;
 
             // Scale ranges from 2 to 3, since pulse returns 0..1.
-            scale = 2+Sprite.pulse(et);
+            scale = 2+Sprite.pulse(t);
         }
 
         public override void Draw(SpriteBatch spriteBatch)

@@ -18,7 +18,7 @@ namespace WindowsGame3
         /// <summary>
         /// The base sprite never sets Dead, so it would stay in the list forever.
         /// </summary>
-        public virtual void Update(double gt, double et)
+        public virtual void Update(double elapsed, double t)
         {
 
         }
