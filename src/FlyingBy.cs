@@ -14,7 +14,7 @@ namespace WindowsGame3
             this.speed = speed;
             this.tex = tex;
             // Spawns just past the right edge of the 1280 px screen, at a random y from 0 to 719.
-            pos = new Vector2(1300, Game1.Random.Next(0, 720));
+            pos = new Vector2(1300, Game1.Random.Next(0, Game1.G.Height));
         }
 
         public override void Update(double elapsed, double t)

@@ -117,7 +117,7 @@ namespace WindowsGame3
                 mugge.X = (int)(t * -500);
 
                 while (mugge.X < 0)
-                    mugge.X += 1280;
+                    mugge.X += Game1.G.Width;
 
                 // Once set, drawblack is never reset, so the black frame stays up to the end.
                 if (mugge.X < 200)

@@ -11,7 +11,7 @@ namespace WindowsGame3
             // Life is 2–7 and loses 0.1 per update, so a star lasts 20–70 updates.
             Life = Game1.Random.Next(2, 8);
             this.tex = tex;
-            pos = new Vector2(Game1.Random.Next(0, 1280), Game1.Random.Next(0, 720));
+            pos = new Vector2(Game1.Random.Next(0, Game1.G.Width), Game1.Random.Next(0, Game1.G.Height));
         }
 
         public override void Update(double elapsed, double t)
