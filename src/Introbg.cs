@@ -12,8 +12,8 @@ namespace WindowsGame3
         Texture2D splash1;
         Texture2D splash2;
 
-        int dIndex;
-        List<Texture2D> d = new List<Texture2D>();
+        int dolphinFrame;
+        List<Texture2D> dolphinFrames = new List<Texture2D>();
         bool walking = true;
 
         /// <summary>
@@ -33,12 +33,12 @@ namespace WindowsGame3
             splash2 = Game1.G.Content.Load<Texture2D>("splash2");
             black = Game1.G.Content.Load<Texture2D>("black");
 
-            d.Add(Game1.G.Content.Load<Texture2D>("d0"));
-            d.Add(Game1.G.Content.Load<Texture2D>("d1"));
-            d.Add(Game1.G.Content.Load<Texture2D>("d2"));
-            d.Add(Game1.G.Content.Load<Texture2D>("d3"));
-            d.Add(Game1.G.Content.Load<Texture2D>("d4"));
-            d.Add(Game1.G.Content.Load<Texture2D>("d5"));
+            dolphinFrames.Add(Game1.G.Content.Load<Texture2D>("d0"));
+            dolphinFrames.Add(Game1.G.Content.Load<Texture2D>("d1"));
+            dolphinFrames.Add(Game1.G.Content.Load<Texture2D>("d2"));
+            dolphinFrames.Add(Game1.G.Content.Load<Texture2D>("d3"));
+            dolphinFrames.Add(Game1.G.Content.Load<Texture2D>("d4"));
+            dolphinFrames.Add(Game1.G.Content.Load<Texture2D>("d5"));
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace WindowsGame3
             // The black overlay goes from opaque to clear over the first 2 s.
             fadein = (1 - fade(0, 2, t));
             // Cycles the six walk frames at 7 frames per second.
-            dIndex = (int)(t * 7) % 6;
+            dolphinFrame = (int)(t * 7) % 6;
 
             // Each swap replaces bg and nothing restores it. Once these windows pass, the last
             // assigned texture stays.
@@ -89,7 +89,7 @@ namespace WindowsGame3
             spriteBatch.Draw(bg, new Rectangle(0, 0, Game1.G.Width, Game1.G.Height), Color.White);
 
             if (walking)
-                spriteBatch.Draw(d[dIndex], dolphin, Color.White);
+                spriteBatch.Draw(dolphinFrames[dolphinFrame], dolphin, Color.White);
 
             if (fadein > 0)
             {

@@ -24,7 +24,7 @@ namespace WindowsGame3
         /// </summary>
         Rectangle dolphin = new Rectangle(200, Game1.G.Height / 2, 200, 115);
 
-        List<Texture2D> d = new List<Texture2D>();
+        List<Texture2D> dolphinFrames = new List<Texture2D>();
 
         public List<Texture2D> SpriteTextures;
 
@@ -37,7 +37,7 @@ namespace WindowsGame3
         double elapsed;
         double last;
 
-        int dindex;
+        int dolphinFrame;
 
         bool drawblack = false;
 
@@ -59,11 +59,11 @@ namespace WindowsGame3
             SpriteTextures.Add(Game1.G.Content.Load<Texture2D>("star3"));
             SpriteTextures.Add(Game1.G.Content.Load<Texture2D>("star4"));
 
-            d.Add(Game1.G.Content.Load<Texture2D>("df0"));
-            d.Add(Game1.G.Content.Load<Texture2D>("df1"));
-            d.Add(Game1.G.Content.Load<Texture2D>("df2"));
+            dolphinFrames.Add(Game1.G.Content.Load<Texture2D>("df0"));
+            dolphinFrames.Add(Game1.G.Content.Load<Texture2D>("df1"));
+            dolphinFrames.Add(Game1.G.Content.Load<Texture2D>("df2"));
             // Frame df1 appears twice, so indices 0–3 play the frames in the order 0,1,2,1.
-            d.Add(Game1.G.Content.Load<Texture2D>("df1"));
+            dolphinFrames.Add(Game1.G.Content.Load<Texture2D>("df1"));
 
             flybyTextures.Add(Game1.G.Content.Load<Texture2D>("f0"));
             flybyTextures.Add(Game1.G.Content.Load<Texture2D>("f1"));
@@ -124,7 +124,7 @@ namespace WindowsGame3
                     drawblack = true;
             }
 
-            dindex = (int)(t * 2) % 4;
+            dolphinFrame = (int)(t * 2) % 4;
 
             // Every half second, this spawns one pulsing star and two fly-bys. Next(5,8) yields
             // 5–7 because the upper bound is exclusive.
@@ -162,7 +162,7 @@ namespace WindowsGame3
             spriteBatch.Draw(bg, bgRect2, Color.White);
             foreach (Sprite sprite in Stuff)
                 sprite.Draw(spriteBatch);
-            spriteBatch.Draw(d[dindex], dolphin, Color.White);
+            spriteBatch.Draw(dolphinFrames[dolphinFrame], dolphin, Color.White);
             spriteBatch.Draw(fence, fRect, Color.White);
             spriteBatch.Draw(fence, fRect2, Color.White);
 
